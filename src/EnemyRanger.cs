@@ -49,6 +49,7 @@ public class EnemyRanger : MonoBehaviour {
 				// The laser moves along the ranger's own heading at twice its speed.
 				laser.rigidbody.velocity = -target * 2;
 			} else {
+				laser.SetActive(true);
 				laser.transform.position = transform.position;
 				laser.rigidbody.velocity = -target * 2;
 			}
