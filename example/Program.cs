@@ -39,10 +39,10 @@ public static class Program
 		GameObject greenPlanet = Planet<GreenPlanet>("Green Planet", healthBar, particles);
 		Decoration(greenPlanet, "Boat", new Vector3(1.5f, 0, 0), false);
 		Decoration(greenPlanet, "Airplane", new Vector3(0, 0, 2.2f), true).ZAxis = true;
-		Decoration(greenPlanet, "Clouds", new Vector3(0, 1.8f, 0), true);
+		Decoration(greenPlanet, "Clouds", new Vector3(1.3f, 1.3f, 0), true);
 		Decoration(greenPlanet, "Hot_Air_Balloon", new Vector3(-2, 0.5f, 0), true);
 		Decoration(greenPlanet, "Kame_s_House_1", new Vector3(0, 1.5f, 0), false);
-		Decoration(greenPlanet, "Clouds_2", new Vector3(0, -1.8f, 0), true);
+		Decoration(greenPlanet, "Clouds_2", new Vector3(-1.3f, -1.3f, 0), true);
 		GameObject[] planets = { greenPlanet, Planet<DarkMoon>("Dark Moon", healthBar, particles), Planet<DarkMoon>("The Moon", healthBar, particles) };
 		GameObject[] satellites = {
 			Satellite<DefaultShip>("White Ship", Bullet("Bullet"), heatBar),

@@ -49,18 +49,6 @@ public class GreenPlanet : MonoBehaviour {
 		if (PlayerPrefs.GetInt("Green Planet Clouds_2") != 1) {
 			transform.FindChild("Clouds_2").gameObject.SetActive(false);
 		}
-		if (PlayerPrefs.GetInt("Boat") != 1) {
-			transform.FindChild("Boat").gameObject.SetActive(false);
-		}
-		if (PlayerPrefs.GetInt("Boat") != 1) {
-			transform.FindChild("Boat").gameObject.SetActive(false);
-		}
-		if (PlayerPrefs.GetInt("Boat") != 1) {
-			transform.FindChild("Boat").gameObject.SetActive(false);
-		}
-		if (PlayerPrefs.GetInt("Boat") != 1) {
-			transform.FindChild("Boat").gameObject.SetActive(false);
-		}
 		X = 0;
 		Y = Screen.height * 0.99f;
 		Height = 20;

@@ -254,6 +254,7 @@ public class World : MonoBehaviour
 				int tempCoins=PlayerPrefs.GetInt("Coins");
 				tempCoins+=Coins;
 				PlayerPrefs.SetInt("Coins",tempCoins);
+				Coins=0;
 				Application.LoadLevel("Shopping");	
 			}
 			if(GUI.Button(new Rect(watchVideoX,watchVideoY,800,iconHeight),watchVideoString,coinCountStyle))

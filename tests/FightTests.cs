@@ -88,10 +88,13 @@ public class FightTests
 				waves.Add(assault != null ? (int)(assault.health - 300) / 2 : (int)(enemy.GetComponent<EnemyRanger>().health - 200) / 2);
 				spawned.Add(frame);
 				seen.Add(enemy);
+				if (seen.Count == 5)
+				{
+					Assert.Contains("Wave : 2", Play.Do("screen"));
+				}
 			}
 		}
 		Assert.Equal(Enumerable.Repeat(1, 5).Concat(Enumerable.Repeat(2, 10)), waves.Take(15));
-		Assert.Contains("Wave : 3", Play.Do("screen"));
 		int[] gaps = spawned.Zip(spawned.Skip(1), (a, b) => b - a).ToArray();
 		Assert.True(gaps.Skip(5).Take(9).Max() < gaps.Take(4).Min());
 	}
@@ -199,9 +202,11 @@ public class FightTests
 		string screen = Play.Do("frames 100", "click Pause", "screen");
 		Assert.Contains("Game is PAUSED", screen);
 		Assert.Contains("\" yellow (", screen);
-		Vector3 ship = Play.Find("White Ship(Clone)").transform.position, enemy = Play.Find("Assault(Clone)") ? Play.Find("Assault(Clone)").transform.position : Play.Find("Ranger(Clone)").transform.position;
+		GameObject enemy = Engine.Objects.Find(g => g.name == "Assault(Clone)" || g.name == "Ranger(Clone)");
+		Vector3 ship = Play.Find("White Ship(Clone)").transform.position, alien = enemy.transform.position;
 		Play.Do("frames 50");
 		Assert.Equal(ship, Play.Find("White Ship(Clone)").transform.position);
+		Assert.Equal(alien, enemy.transform.position);
 		Assert.Contains("Wave : 1", Play.Do("screen"));
 
 		Play.Do("click Get back", "frames 10");
