@@ -1,6 +1,7 @@
 // The start: builds the prefabs, the shop's resources and the three scenes on the engine stand-in,
 // loads Tutorial, then runs frames on the commands typed on standard input.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -44,14 +45,15 @@ public static class Program
 		Decoration(greenPlanet, "Kame_s_House_1", new Vector3(0, 1.5f, 0), false);
 		Decoration(greenPlanet, "Clouds_2", new Vector3(-1.3f, -1.3f, 0), true);
 		GameObject[] planets = { greenPlanet, Planet<DarkMoon>("Dark Moon", healthBar, particles), Planet<DarkMoon>("The Moon", healthBar, particles) };
+		GameObject bullet = Bullet("Bullet");
 		GameObject[] satellites = {
-			Satellite<DefaultShip>("White Ship", Bullet("Bullet"), heatBar),
-			Satellite<DuckSatellite>("Duck", Bullet("Bullet"), heatBar),
+			Satellite<DefaultShip>("White Ship", bullet, heatBar),
+			Satellite<DuckSatellite>("Duck", bullet, heatBar),
 			Satellite<SacMan>("SacMan", Bullet("SacMan Bullet"), heatBar),
-			Satellite<StarShip>("Star Ship", Bullet("Bullet"), heatBar)
+			Satellite<StarShip>("Star Ship", bullet, heatBar)
 		};
 
-		Engine.Folders["Shopping"] = new System.Collections.Generic.List<UnityEngine.Object>();
+		Engine.Folders["Shopping"] = new List<UnityEngine.Object>();
 		foreach (string item in new[] { "Dark Moon", "Duck", "Duck Secondary Guns", "Green Planet", "Green Planet Airplane", "Green Planet Boat",
 			"Green Planet Clouds", "Green Planet Clouds_2", "Green Planet Hot_Air_Balloon", "Green Planet Kame_s_House_1", "SacMan",
 			"SacMan Secondary Guns", "Star Ship", "Star Ship Secondary Guns", "The Moon", "White Ship", "White Ship Secondary Guns" })
@@ -209,7 +211,7 @@ public static class Program
 		else if (words.Length > 1 && words[0] == "click")
 		{
 			string label = line.Trim().Substring(5).Trim();
-			GUI.Drawing button = GUI.Drawn.Find(d => d.Kind == "button" && d.Label.IndexOf(label, StringComparison.OrdinalIgnoreCase) >= 0);
+			GUI.Drawing button = GUI.Drawn.Find(d => d.Kind == "button" && d.Label.Contains(label));
 			if (button == null)
 			{
 				output.WriteLine("no button " + label);
