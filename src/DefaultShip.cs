@@ -57,7 +57,7 @@ public class DefaultShip : MonoBehaviour {
 			secondaryGuns = true;
 		}
 		
-		Physics.GetIgnoreLayerCollision(gameObject.layer, 1);
+		Physics.IgnoreLayerCollision(gameObject.layer, 1);
 
 		// Any collider tagged "Planet" within 500 units becomes the orbit pivot; with several, the
 		// last one found wins, and with none the pivot stays at the origin.

@@ -57,7 +57,7 @@ public class DuckSatellite : MonoBehaviour {
 			secondaryGuns = true;
 		}
 		
-		Physics.GetIgnoreLayerCollision(gameObject.layer, 1);
+		Physics.IgnoreLayerCollision(gameObject.layer, 1);
 		
 		// Any collider tagged "Planet" within 500 units becomes the orbit pivot; with several the
 		// last found wins, with none the pivot stays at the origin.

@@ -43,7 +43,7 @@ public class EnemyAssault : MonoBehaviour {
 		}
 		if (coll.collider.tag == "Planet" && !once) {
 			audioSource.Play();
-			coll.gameObject.SendMessage("Damage", 50);
+			coll.gameObject.SendMessage("Damage", 50f);
 			GameObject particle = Instantiate(KillParticle, transform.position, Quaternion.identity) as GameObject;
 			once = true;
 			Destroy(gameObject, 0.7f);

@@ -100,10 +100,12 @@ public class EnemyGenerator : MonoBehaviour {
 	}
 	
 	void CalculateNumberOfEnemies () {
-		// Wave n spawns 5n enemies; the interval shrinks by 0.01n each wave, e.g. after waves 1 to
-		// 3 it is 1.111 - 0.06 = 1.051 s.
+		// Wave n spawns 5n enemies; the interval shrinks by 0.01n each wave while it stays above
+		// zero, e.g. after waves 1 to 3 it is 1.111 - 0.06 = 1.051 s, and from wave 14 on 0.061 s.
 		NumberOfEnemiesInEachWave[WaveNumber] = 5 * WaveNumber;
 		TimeSetForEachLevel += WaveNumber * 5;
-		ReloadTime -= WaveNumber * 0.01f;
+		if (ReloadTime > WaveNumber * 0.01f) {
+			ReloadTime -= WaveNumber * 0.01f;
+		}
 	}
 }

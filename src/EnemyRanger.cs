@@ -73,7 +73,7 @@ public class EnemyRanger : MonoBehaviour {
 		}
 		if (coll.collider.tag == "Planet" && !once) {
 			audioSource.Play();
-			coll.gameObject.SendMessage("Damage", 50);
+			coll.gameObject.SendMessage("Damage", 50f);
 			GameObject partl = Instantiate(KillParticle, transform.position, Quaternion.identity) as GameObject;
 			once = true;
 			Destroy(gameObject, 0.7f);

@@ -78,7 +78,7 @@ public class PlayerProjectile : MonoBehaviour
 			}
 			else
 			{
-				coll.gameObject.SendMessage ("Damage", 50);
+				coll.gameObject.SendMessage ("Damage", 50f);
 				gameObject.SetActive (false);
 			}
 		}

@@ -77,7 +77,7 @@ public class StarShip : MonoBehaviour
 		{
 			secondaryGuns=true;
 		}
-		Physics.GetIgnoreLayerCollision(gameObject.layer, 1);
+		Physics.IgnoreLayerCollision(gameObject.layer, 1);
 		// If no Planet-tagged collider is found, Planet stays null and the pivot stays at the
 		// world origin.
 		Collider[] pcollide = Physics.OverlapSphere(transform.position, 500);

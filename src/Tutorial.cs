@@ -3,7 +3,7 @@
  * loads Action at once. Otherwise it wipes all saved preferences, selects Easy and shows ten
  * tap-through messages. Each click advances count, and at message 8 a tougher alien ship is
  * spawned. Once the player has tapped past it and the ship is gone, the flag is saved and Action
- * loads. The Back To Game button leaves early through World's statics without saving the flag.
+ * loads. The Back To Game button saves the flag too and leaves early through World's statics.
  */
 using UnityEngine;
 
@@ -65,11 +65,17 @@ public class Tutorial:MonoBehaviour
 	
 	void OnGUI()
 	{
+		// A later start leaves for Action in Start, before the style and the messages are set up.
+		if(comments==null)
+		{
+			return;
+		}
 		if(GUI.Button(new Rect(backX,backY,250,40),"Back To Game",BasicGUIStyle))
 		{
 			Time.timeScale=1;
 			World.INPAUSEMENU=false;
 			World.WorldUndead();
+			PlayerPrefs.SetInt("Tutorial",1);
 			Application.LoadLevel("Action");
 		}
 		// The guard keeps extra taps past message 9 from indexing beyond the array; nothing is
@@ -84,9 +90,8 @@ public class Tutorial:MonoBehaviour
 		{
 			count++;
 		}
-		// Unity's object-to-bool conversion makes this true both before any spawn and after the
-		// ship is destroyed. Killing the ship while count is still 8 therefore spawns another one.
-		if(count==8&&assault==false)
+		// Only the first time: the cast skips the engine's null test, which a destroyed ship passes.
+		if(count==8&&(object)assault==null)
 		{
 			assault = Instantiate(Assualt, new Vector3(0, 0, 50), Quaternion.identity) as GameObject;
 			assault.GetComponent<EnemyAssault>().GoTo=new Vector3(0.45f,0.41f,-2.91f);

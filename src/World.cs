@@ -1,7 +1,7 @@
 /*
  * Runs the in-game HUD, the pause menu and the run's score, coin and difficulty state, mostly in
- * statics that other scripts read and write. Update keeps the music playing and adds to Score
- * while the planet lives. OnGUI draws coins, wave and score, and the pause icon toggles
+ * statics that other scripts read and write. Update keeps the music playing outside the pause
+ * menu and adds to Score while the planet lives. OnGUI draws coins, wave and score, and the pause icon toggles
  * Time.timeScale. The menu offers resume or restart, shop, rewarded video, credits, exit and
  * Easy/Hard. PlanetDead ends a run: it keeps the best score, banks coins and raises INPAUSEMENU,
  * so the next Update opens the menu in game-over mode. WorldUndead clears the destroyed flag for a
@@ -81,7 +81,7 @@ public class World : MonoBehaviour
 	void Start()
 	{
 		audioSource=GetComponent<AudioSource>();
-		Physics.GetIgnoreLayerCollision(gameObject.layer, 1);
+		Physics.IgnoreLayerCollision(gameObject.layer, 1);
 		Collider[] pcollide = Physics.OverlapSphere(transform.position, 500);
 		foreach (Collider c in pcollide) 
 		 {
@@ -174,8 +174,8 @@ public class World : MonoBehaviour
 	}
 	void Update()
 	{
-		// Whenever the source has stopped, it is started again.
-		if(!audioSource.isPlaying)
+		// Whenever the source has stopped outside the pause menu, it is started again.
+		if(!audioSource.isPlaying&&!inPauseMenu)
 		{
 			audioSource.Play();
 		}
@@ -186,9 +186,8 @@ public class World : MonoBehaviour
 		}
 		if(!PlanetDestroyed)
 		{
-			// Adds the fixed step (0.02 s by default) once per rendered frame. At 60 frames a
-			// second, Score therefore rises about 1.2 per real second.
-			Score+=Time.fixedDeltaTime;
+			// Adds the frame's scaled time, so Score rises one per second of play and not while paused.
+			Score+=Time.deltaTime;
 		}
 	}
 	void OnGUI()

@@ -116,15 +116,20 @@ public class FightTests
 		Assert.Contains("text \"" + World.Coins + "\\tWave : 1\"", Play.Do("screen"));
 	}
 
+	static void Ranger(Vector3 fromPlanet)
+	{
+		World world = Play.Find("World").GetComponent<World>();
+		GameObject ranger = (GameObject)Object.Instantiate(Play.Find("World").GetComponent<EnemyGenerator>().Ranger, world.planetPoint + fromPlanet, Quaternion.identity);
+		ranger.GetComponent<EnemyRanger>().GoTo = world.planetPoint;
+		ranger.GetComponent<EnemyRanger>().speed = 4;
+	}
+
 	[Fact]
-	public void ARangerInRangeFiresItsLaserEveryThreeSecondsAtThePlanet()
+	public void ARangerInRangeFiresItsLaserEveryThreeSecondsAndRamsThePlanet()
 	{
 		Play.Start(Play.Played);
 		Play.Do("frames 1");
-		World world = Play.Find("World").GetComponent<World>();
-		GameObject ranger = (GameObject)Object.Instantiate(Play.Find("World").GetComponent<EnemyGenerator>().Ranger, world.planetPoint + new Vector3(0, 0, 24.5f), Quaternion.identity);
-		ranger.GetComponent<EnemyRanger>().GoTo = world.planetPoint;
-		ranger.GetComponent<EnemyRanger>().speed = 4;
+		Ranger(new Vector3(0, 0, 24.5f));
 		Play.Do("frames 2");
 		GameObject laser = Play.Find("Laser(Clone)");
 		int shots = 1;
@@ -141,6 +146,10 @@ public class FightTests
 		}
 		Assert.Equal(2, shots);
 		Assert.Equal(700, Play.Health());
+
+		Ranger(new Vector3(3, 0, 0));
+		Play.Do("frames 40");
+		Assert.Equal(600, Play.Health());
 	}
 
 	[Fact]
@@ -204,7 +213,9 @@ public class FightTests
 		Assert.Contains("\" yellow (", screen);
 		GameObject enemy = Engine.Objects.Find(g => g.name == "Assault(Clone)" || g.name == "Ranger(Clone)");
 		Vector3 ship = Play.Find("White Ship(Clone)").transform.position, alien = enemy.transform.position;
+		float score = World.Score;
 		Play.Do("frames 50");
+		Assert.Equal(score, World.Score);
 		Assert.Equal(ship, Play.Find("White Ship(Clone)").transform.position);
 		Assert.Equal(alien, enemy.transform.position);
 		Assert.Contains("Wave : 1", Play.Do("screen"));

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -24,13 +25,18 @@ public class StartTests
 	}
 
 	[Fact]
-	public void BackToGameLeavesTheTutorialWithoutTheFlag()
+	public void BackToGameSkipsTheTutorialForGood()
 	{
 		Play.Start();
 		Play.Do("click Back To Game");
 		Assert.Equal("Action", Application.loadedLevelName);
-		Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
 		Assert.Contains("Wave : 1", Play.Do("screen"));
+		PlayerPrefs.SetInt("Coins", 30);
+
+		Play.Start(File.ReadAllText(PlayerPrefs.FilePath));
+		Play.Do("frames 1");
+		Assert.Equal("Action", Application.loadedLevelName);
+		Assert.Equal(30, PlayerPrefs.GetInt("Coins"));
 	}
 
 	[Fact]

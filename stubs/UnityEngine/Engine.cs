@@ -171,8 +171,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls a script's message on an active object. An exception is logged, as the engine's
-		/// console does, and the frame goes on.
+		/// Calls a script's message on an active object. As in the engine, a value goes only to a
+		/// parameter of its own type, with no conversion. A failed call or an exception is logged, as
+		/// the engine's console does, and the frame goes on.
 		/// </summary>
 		internal static void Call(Component target, string method, object value)
 		{
@@ -194,7 +195,12 @@ namespace UnityEngine
 			object[] arguments = null;
 			if (parameters.Length == 1)
 			{
-				arguments = new[] { value is System.IConvertible ? System.Convert.ChangeType(value, parameters[0].ParameterType) : value };
+				if (value != null && !parameters[0].ParameterType.IsInstanceOfType(value))
+				{
+					System.Console.Error.WriteLine("Failed to call " + key + ": it takes a " + parameters[0].ParameterType.Name + ", not a " + value.GetType().Name);
+					return;
+				}
+				arguments = new[] { value };
 			}
 			try
 			{

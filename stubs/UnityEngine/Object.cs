@@ -141,8 +141,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the method on every script of an active object: with the value, converted to the
-		/// parameter's type, or without it where the method takes none.
+		/// Calls the method on every script of an active object: with the value where the parameter
+		/// has its type, or without it where the method takes none.
 		/// </summary>
 		public void SendMessage(string methodName, object value)
 		{
