@@ -1,7 +1,7 @@
 /*
  * Runs the in-game HUD, the pause menu and the run's score, coin and difficulty state, mostly in
- * statics that other scripts read and write. Update keeps the music playing outside the pause
- * menu and adds to Score while the planet lives. OnGUI draws coins, wave and score, and the pause icon toggles
+ * statics that other scripts read and write. Update plays music out of the menu and adds to Score
+ * while the planet lives. OnGUI draws coins, wave and score, and the pause icon toggles
  * Time.timeScale. The menu offers resume or restart, shop, rewarded video, credits, exit and
  * Easy/Hard. PlanetDead ends a run: it keeps the best score, banks coins and raises INPAUSEMENU,
  * so the next Update opens the menu in game-over mode. WorldUndead clears the destroyed flag for a
