@@ -86,13 +86,13 @@ public class DefaultShip : MonoBehaviour {
 	void Update () {
 		if (Input.GetMouseButton(0) && !World.INPAUSEMENU) {
 			anim.SetTrigger("Attack");
-			Ray hit = Camera.main.ScreenPointToRay (Input.mousePosition);
-			RaycastHit hitt;
+			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+			RaycastHit hit;
 			// The ship only turns and retargets when the cursor ray hits a collider within 1000
 			// units; otherwise the previous target point is kept.
-			if (Physics.Raycast (hit, out hitt, 1000)) {
-				transform.LookAt(hitt.point);
-				targetPoint = hitt.point;
+			if (Physics.Raycast (ray, out hit, 1000)) {
+				transform.LookAt(hit.point);
+				targetPoint = hit.point;
 			}
 			
 			// Once heat passes the limit, holding the button still aims but never fires, and no

@@ -86,11 +86,11 @@ public class DuckSatellite : MonoBehaviour {
 	void Update () {
 		if (Input.GetMouseButton(0) && !World.INPAUSEMENU) {
 			anim.SetTrigger("Attack");
-			Ray hit = Camera.main.ScreenPointToRay (Input.mousePosition);
-			RaycastHit hitt;
-			if (Physics.Raycast (hit, out hitt, 1000)) {
-				transform.LookAt(hitt.point);
-				targetPoint = hitt.point;
+			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
+			RaycastHit hit;
+			if (Physics.Raycast (ray, out hit, 1000)) {
+				transform.LookAt(hit.point);
+				targetPoint = hit.point;
 			}
 			
 			// Once heat passes the limit, holding the button still aims but never fires, and no

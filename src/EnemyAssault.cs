@@ -53,8 +53,8 @@ public class EnemyAssault : MonoBehaviour {
 		
 	}
 	
-	void Damage(float Damage) {
-		health -= Damage;
+	void Damage(float damage) {
+		health -= damage;
 		if (health < 0 && !once) {
 			audioSource.Play();
 			GameObject particle = Instantiate(DeathParticle, transform.position, Quaternion.identity) as GameObject;

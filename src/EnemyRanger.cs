@@ -81,8 +81,8 @@ public class EnemyRanger : MonoBehaviour {
 		}
 	}
 	
-	void Damage(float Damage) {
-		health -= Damage;
+	void Damage(float damage) {
+		health -= damage;
 		if (health < 0 && !once) {
 			audioSource.Play();
 			GameObject particle = Instantiate(DeathParticle, transform.position, Quaternion.identity) as GameObject;

@@ -11,7 +11,7 @@ public class Shopping : MonoBehaviour {
 	
 	private float NameX;
 	private float NameY;
-	private string[] namenInfo;
+	private string[] descriptions;
 	private float BuyX;
 	private float BuyY;
 	private float PriceY;
@@ -42,41 +42,41 @@ public class Shopping : MonoBehaviour {
 		// Descriptions and prices are looked up by position in ShoppingItems, so the load order of
 		// the resources must match these indices. There is room for 50 entries; unfilled ones hold
 		// null text and a price of 0.
-		namenInfo = new string[50];
+		descriptions = new string[50];
 		Prices = new int[50];
-		namenInfo [0] = "A moon with Purple trees and Yellow Leaves.";
+		descriptions [0] = "A moon with Purple trees and Yellow Leaves.";
 		Prices [0] = 250000;
-		namenInfo [1] = "The name is Quack. Quack Quack !";
+		descriptions [1] = "The name is Quack. Quack Quack !";
 		Prices [1] = 86500;
-		namenInfo [2] = "Unleash The Quack on these Quaaack QQuuuaakkC Aliens"; 
+		descriptions [2] = "Unleash The Quack on these Quaaack QQuuuaakkC Aliens"; 
 		Prices [2] = 6000;
-		namenInfo [3] = "Ahhhh ! Home sweet home.";
+		descriptions [3] = "Ahhhh ! Home sweet home.";
 		Prices [3] = 0;
-		namenInfo [4] = "Your People need a faster means of transport. DUH !";
+		descriptions [4] = "Your People need a faster means of transport. DUH !";
 		Prices [4] = 2500;
-		namenInfo [5] = "Boat used for fishing and moving around. But mostly for Beautification";
+		descriptions [5] = "Boat used for fishing and moving around. But mostly for Beautification";
 		Prices [5] = 1400;
-		namenInfo [6] = "Dark clouds bringing Rain. Love Rains.";
+		descriptions [6] = "Dark clouds bringing Rain. Love Rains.";
 		Prices [6] = 1800;
-		namenInfo [7] = "White clouds on a Beautiful Sunny Day. Ahhhhhh... ALIENSS";
+		descriptions [7] = "White clouds on a Beautiful Sunny Day. Ahhhhhh... ALIENSS";
 		Prices [7] = 2100;
-		namenInfo [8] = "Going ol' school, Hot Air Buffoon. Yes that was intentional. I knew English.";
+		descriptions [8] = "Going ol' school, Hot Air Buffoon. Yes that was intentional. I knew English.";
 		Prices [8] = 1800;
-		namenInfo [9] = "If you know Goku or Gohan. I don't need to explain this.";
+		descriptions [9] = "If you know Goku or Gohan. I don't need to explain this.";
 		Prices [9] = 1800;
-		namenInfo [10] = "SacMan, who's exceptionally good in the *ahem*.";
+		descriptions [10] = "SacMan, who's exceptionally good in the *ahem*.";
 		Prices [10] = 99990;
-		namenInfo [11] = "The Nom-Nomer, Amazing Weapon";
+		descriptions [11] = "The Nom-Nomer, Amazing Weapon";
 		Prices [11] = 5010;
-		namenInfo [12] = "Huge Satellite isnt it ?";
+		descriptions [12] = "Huge Satellite isnt it ?";
 		Prices [12] = 65000;
-		namenInfo [13] = "Check out these guns will ya ! Will YAA !";
+		descriptions [13] = "Check out these guns will ya ! Will YAA !";
 		Prices [13] = 2500;
-		namenInfo [14] = "They said they found Water on this moon. They lied.";
+		descriptions [14] = "They said they found Water on this moon. They lied.";
 		Prices [14] = 99999;
-		namenInfo [15] = "Your basic Satellite. Love the simplicity. JUST LOVE IT WILL YOU !";
+		descriptions [15] = "Your basic Satellite. Love the simplicity. JUST LOVE IT WILL YOU !";
 		Prices [15] = 0;
-		namenInfo [16] = "The duo Cannons, Beat the Space out of these Aliens";
+		descriptions [16] = "The duo Cannons, Beat the Space out of these Aliens";
 		Prices [16] = 3600;
 
 		BasicGUIStyle = new GUIStyle();
@@ -163,7 +163,7 @@ public class Shopping : MonoBehaviour {
 				currentModel = Instantiate (temp, modelLocation, Quaternion.identity) as GameObject;
 			}
 		}
-		GUI.TextArea(new Rect(NameX, NameY, 20, 20), ShoppingCartLoad.ShoppingItems[currentModelNumber].name + "\n" + namenInfo[currentModelNumber], BasicGUIStyle);
+		GUI.TextArea(new Rect(NameX, NameY, 20, 20), ShoppingCartLoad.ShoppingItems[currentModelNumber].name + "\n" + descriptions[currentModelNumber], BasicGUIStyle);
 		// Ownership is stored as PlayerPrefs int 1 under the item's name. Owned items hide the buy
 		// button and the price.
 		if(PlayerPrefs.GetInt(ShoppingCartLoad.ShoppingItems[currentModelNumber].name) != 1)
