@@ -123,7 +123,7 @@ public class DuckSatellite : MonoBehaviour {
 	void OnGUI() {
 		// Negative height makes the bar grow upward from the bottom edge, one pixel per unit of
 		// heat.
-		GUI.DrawTexture(new Rect(X, Y, Width, -(overHeatCounter)), OverHeatBar);
+		GUI.DrawTexture(new Rect(X, Y, Width, -overHeatCounter), OverHeatBar);
 	}
 	
 	void Fire() {

@@ -65,8 +65,6 @@ public class SacMan : MonoBehaviour {
 		//Orbit Location
 		rotationAxis = new Vector3 (0, 1, 0);
 		//Bullet Initialization
-		bulletArray = new GameObject[100];
-		bulletArray2 = new GameObject[100];
 		bulletArray = new GameObject[50];
 		bulletArray2 = new GameObject[50];
 		Guns_1 = transform.FindChild ("Guns_1").gameObject;
@@ -158,7 +156,7 @@ public class SacMan : MonoBehaviour {
 		{
 			projectileReleasePoint2 = projectileReleasePoint;
 			// The second gun fires from 0.3 units above the first.
-			projectileReleasePoint2.y += (float).3;
+			projectileReleasePoint2.y += 0.3f;
 			if(bulletArray2[bulletCount2] == null)
 			{
 				bulletArray2[bulletCount2] = Instantiate(bullets, projectileReleasePoint2, Quaternion.identity) as GameObject;

@@ -109,8 +109,7 @@ public class Shopping : MonoBehaviour {
 		modelLocation = new Vector3 (0.02f, 1.18f, -7.58f);
 		iconHeight = 30;
 		// ShoppingItems must already be filled and non-empty when this Start runs.
-		GameObject temp = ShoppingCartLoad.ShoppingItems [currentModelNumber] as GameObject;
-		currentModel = Instantiate (temp, modelLocation, Quaternion.identity) as GameObject;
+		currentModel = Instantiate (ShoppingCartLoad.ShoppingItems [currentModelNumber], modelLocation, Quaternion.identity) as GameObject;
 	}
 	
 	// Update is called once per frame
@@ -120,7 +119,7 @@ public class Shopping : MonoBehaviour {
 
 	void OnGUI()
 	{
-		if(GUI.Button(new Rect(NextX,NextY, 50f, (float)iconHeight), ">>>", BasicGUIStyle))
+		if(GUI.Button(new Rect(NextX,NextY, 50f, iconHeight), ">>>", BasicGUIStyle))
 		{
 			Destroy (currentModel);
 			currentModelNumber++;
@@ -144,7 +143,7 @@ public class Shopping : MonoBehaviour {
 				currentModel = Instantiate (temp, modelLocation, Quaternion.identity) as GameObject;
 			}
 		}
-		if(GUI.Button(new Rect(PreviousX,PreviousY, 300, (float)iconHeight), "<<<", BasicGUIStyle))
+		if(GUI.Button(new Rect(PreviousX,PreviousY, 300, iconHeight), "<<<", BasicGUIStyle))
 		{
 			Destroy (currentModel);
 			currentModelNumber--;
@@ -168,15 +167,13 @@ public class Shopping : MonoBehaviour {
 		// button and the price.
 		if(PlayerPrefs.GetInt(ShoppingCartLoad.ShoppingItems[currentModelNumber].name) != 1)
 		{
-			if(GUI.Button(new Rect(BuyX,BuyY, 300, (float)iconHeight), "Buy This Awesomeness", BasicGUIStyle))
+			if(GUI.Button(new Rect(BuyX,BuyY, 300, iconHeight), "Buy This Awesomeness", BasicGUIStyle))
 			{
 				// For example, 3000 coins buying a 2500 item leaves 500 coins, and the item name
 				// is then saved as owned.
 				if(PlayerPrefs.GetInt("Coins") >= Prices[currentModelNumber] )
 				{
-					int money = PlayerPrefs.GetInt("Coins");
-					money -= Prices[currentModelNumber];
-					PlayerPrefs.SetInt("Coins", money);
+					PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - Prices[currentModelNumber]);
 					PlayerPrefs.SetInt(ShoppingCartLoad.ShoppingItems[currentModelNumber].name, 1);
 				}
 				else
@@ -194,7 +191,7 @@ public class Shopping : MonoBehaviour {
 			World.WorldUndead();
 			Application.LoadLevel("Action");
 		}
-		if(GUI.Button(new Rect(NextX,NextY, 50f, (float)iconHeight), ">>>", BasicGUIStyle))
+		if(GUI.Button(new Rect(NextX,NextY, 50f, iconHeight), ">>>", BasicGUIStyle))
 		{
 			Destroy (currentModel);
 			currentModelNumber++;
@@ -213,7 +210,7 @@ public class Shopping : MonoBehaviour {
 				currentModel = Instantiate (temp, modelLocation, Quaternion.identity) as GameObject;
 			}
 		}
-		if(GUI.Button(new Rect(PreviousX,PreviousY, 300, (float)iconHeight), "<<<", BasicGUIStyle))
+		if(GUI.Button(new Rect(PreviousX,PreviousY, 300, iconHeight), "<<<", BasicGUIStyle))
 		{
 			Destroy (currentModel);
 			currentModelNumber--;
@@ -232,7 +229,7 @@ public class Shopping : MonoBehaviour {
 				currentModel = Instantiate (temp, modelLocation, Quaternion.identity) as GameObject;
 			}
 		}
-		GUI.TextArea(new Rect(MoneyDisplayX, MoneyDisplayY, 20, 20), ("Alien Money In Account :" + PlayerPrefs.GetInt("Coins")).ToString(), BasicGUIStyle);
+		GUI.TextArea(new Rect(MoneyDisplayX, MoneyDisplayY, 20, 20), "Alien Money In Account :" + PlayerPrefs.GetInt("Coins"), BasicGUIStyle);
 		if(Error)
 		{
 			// The error text stays for about 5 seconds, adding deltaTime on every OnGUI call.

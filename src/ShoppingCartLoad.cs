@@ -9,9 +9,7 @@ public class ShoppingCartLoad : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		string filePath = "Shopping";
-		Object[] loadedobjects;
-		loadedobjects = Resources.LoadAll (filePath);
+		Object[] loadedobjects = Resources.LoadAll ("Shopping");
 
 		// Clearing first stops entries from doubling when the scene loads again. Assets that are
 		// not GameObjects are added as null.

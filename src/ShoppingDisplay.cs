@@ -97,7 +97,7 @@ public class ShoppingDisplay : MonoBehaviour {
 				planetSelected = false;
 				timer = 0;
 			}
-			GUI.TextArea(new Rect(displayX, displayY, 20, 20), PlayerPrefs.GetString("Planet").ToString() + " Selected", ErrorStyle);
+			GUI.TextArea(new Rect(displayX, displayY, 20, 20), PlayerPrefs.GetString("Planet") + " Selected", ErrorStyle);
 		}
 		if(characterSelected)
 		{
@@ -107,7 +107,7 @@ public class ShoppingDisplay : MonoBehaviour {
 				characterSelected = false;
 				timer = 0;
 			}
-			GUI.TextArea(new Rect(displayX, displayY, 20, 20), PlayerPrefs.GetString("Satellite").ToString() + " Selected", ErrorStyle);
+			GUI.TextArea(new Rect(displayX, displayY, 20, 20), PlayerPrefs.GetString("Satellite") + " Selected", ErrorStyle);
 		}
 	}
 }

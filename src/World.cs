@@ -193,7 +193,7 @@ public class World : MonoBehaviour
 	void OnGUI()
 	{	
 		GUI.DrawTexture(new Rect(coinX,coinY,coinWidth,coinHeight),AlienCoin);
-		GUI.TextArea(new Rect(coinCountX, coinCountY, coinCountWidth,coinCountHeight), (Coins).ToString()+"\tWave : "+EnemyGenerator.WaveNumber, coinCountStyle);
+		GUI.TextArea(new Rect(coinCountX, coinCountY, coinCountWidth,coinCountHeight), Coins.ToString()+"\tWave : "+EnemyGenerator.WaveNumber, coinCountStyle);
 		
 		// Shown rounded down, so a Score of 12.9 displays as 12.
 		GUI.TextArea(new Rect(scoreX, scoreY, 20,20), "Score: "+Mathf.FloorToInt(Score).ToString(), coinCountStyle);
@@ -250,9 +250,7 @@ public class World : MonoBehaviour
 			if(GUI.Button(new Rect(shopX,shopY,500,iconHeight),shopString,coinCountStyle))
 			{
 				// The run's coins are added to the saved balance before the Shopping scene loads.
-				int tempCoins=PlayerPrefs.GetInt("Coins");
-				tempCoins+=Coins;
-				PlayerPrefs.SetInt("Coins",tempCoins);
+				PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins")+Coins);
 				Coins=0;
 				Application.LoadLevel("Shopping");	
 			}
@@ -325,9 +323,7 @@ public class World : MonoBehaviour
 		}
 		Score=0;
 		EnemyGenerator.WaveNumber=1;
-		int tempCoins=PlayerPrefs.GetInt("Coins");
-		tempCoins+=Coins;
-		PlayerPrefs.SetInt("Coins",tempCoins);
+		PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins")+Coins);
 		Coins=0;
 		// The next World.Update sees this and opens the menu, and StarShip stops firing.
 		INPAUSEMENU=true;
