@@ -50,8 +50,8 @@ public class World : MonoBehaviour
 	private string exitString;
 	private bool inPauseMenu;
 	/// <summary>
-	/// This static flag is raised by PlanetDead and read by StarShip to stop firing. inPauseMenu is
-	/// what actually draws the menu.
+	/// This static flag is raised by PlanetDead and read by the satellites to stop firing.
+	/// inPauseMenu is what actually draws the menu.
 	/// </summary>
 	public static bool INPAUSEMENU;
 	
@@ -305,8 +305,8 @@ public class World : MonoBehaviour
 				inPauseMenu=true;
 				if(PlanetDestroyed==true)
 				{
-					// After a game over, INPAUSEMENU is restored so StarShip stays blocked from
-					// firing.
+					// After a game over, INPAUSEMENU is restored so the satellite stays blocked
+					// from firing.
 					INPAUSEMENU=true;
 				}
 				creditMenu=false;
@@ -325,7 +325,7 @@ public class World : MonoBehaviour
 		EnemyGenerator.WaveNumber=1;
 		PlayerPrefs.SetInt("Coins",PlayerPrefs.GetInt("Coins")+Coins);
 		Coins=0;
-		// The next World.Update sees this and opens the menu, and StarShip stops firing.
+		// The next World.Update sees this and opens the menu, and the satellite stops firing.
 		INPAUSEMENU=true;
 		PlanetDestroyed=true;
 	}
